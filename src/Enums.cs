@@ -1,0 +1,4 @@
+/// <summary>
+/// This class declares no members.
+/// </summary>
+public class Enums {}
