@@ -133,7 +133,7 @@ public class Board : MonoBehaviour
             List<SelectableElements> column = new List<SelectableElements>();
             
             //if the dimension is easy
-            if(GameData.Instance.boardSize == BoardSize.easy)
+            if(GameData.Instance.boardSize == BoardSize.small)
             {
                 
                 //easy boards are two sub-boards wide, so we alternate between the left and right sub-boards
@@ -183,7 +183,7 @@ public class Board : MonoBehaviour
         {
             List<SelectableElements> row = new List<SelectableElements>();
             int start = 0;
-            if(GameData.Instance.boardSize == BoardSize.easy)
+            if(GameData.Instance.boardSize == BoardSize.small)
             {
                 // Easy rows come in pairs that share sub-boards: rows 2 and 3 both start at
                 // sub-board 2.

@@ -3,6 +3,6 @@
 /// </summary>
 public enum GameMode
 {
-    challenge,
+    time_trial,
     free
 }

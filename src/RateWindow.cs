@@ -16,6 +16,7 @@ public class RateWindow : MonoBehaviour
 
     void OnEnable()
     {
+        windowState = 0;
         header.text = "Enjoying \nSudoku?";
         negative_button.text = "Not really?";
         positive_button.text = "Yes!";
@@ -25,7 +26,7 @@ public class RateWindow : MonoBehaviour
 
     /// <summary>
     /// First press moves the window to a rating question; the second press opens the store page and
-    /// closes. windowState is never reset, so a re-enabled window continues counting.
+    /// closes. windowState starts over each time the window is enabled.
     /// </summary>
     public void PositiveButton()
     {
