@@ -40,6 +40,7 @@ public static class Functions
 		} else {
 			action.Invoke(true);
 		}
+		www.Dispose();
 	}
 
 	public static bool IsAppInstalled(string bundleID) {

@@ -120,15 +120,18 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real HTTP GET; HttpClient takes its proxy from the http_proxy variable.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
+		readonly HttpClient client = new HttpClient ();
 		readonly Task request;
 
-		public WWW (string url) { request = new HttpClient ().GetStringAsync (url); }
+		public WWW (string url) { request = client.GetStringAsync (url); }
 
 		public bool isDone { get { return request.IsCompleted; } }
 
 		public string error { get { return request.IsFaulted ? request.Exception.GetBaseException ().Message : null; } }
+
+		public void Dispose () { client.Dispose (); }
 	}
 
 	/// <summary>The Android device: the apps that ANDROID_INSTALLED_APPS lists (comma separated) are installed.</summary>
