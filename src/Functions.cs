@@ -44,9 +44,9 @@ public static class Functions
 	}
 
 	public static bool IsAppInstalled(string bundleID) {
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 		AndroidJavaObject launchIntent = null;
 		try {
 			// A missing package yields null, and an exception leaves launchIntent null, so both
@@ -66,7 +66,7 @@ public static class Functions
 		// For example, 125.7 s gives 2 minutes and 5 seconds, shown as 02:05.
 		int minutes = (int)(time/60) ;
 		int seconds = (int)(time%60) ;
-		return string.Format ("{00:00}:{1:00}", minutes, seconds);
+		return string.Format ("{0:00}:{1:00}", minutes, seconds);
 	}
 
 	/// <summary>
@@ -105,7 +105,7 @@ public static class Functions
 				canv.blocksRaycasts = true;
 			}
 		} else {
-			canv.interactable = enable ? true : false;
+			canv.interactable = enable;
 			canv.alpha = endAlphaValue;
 		}
 	}
@@ -131,7 +131,7 @@ public static class Functions
 				canv.blocksRaycasts = true;
 			}
 		} else {
-			canv.interactable = enable ? true : false;
+			canv.interactable = enable;
 			canv.alpha = endAlphaValue;
 		}
 	}
