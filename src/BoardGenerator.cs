@@ -18,9 +18,7 @@ public class BoardGenerator : MonoBehaviour {
         boardDimensions = boardDim;
         subBoardDimensions = subBoardDim;
 
-        int[,] values = NextBoard();
-
-        return values;
+        return NextBoard();
     }
 
     // Generate a new game board
@@ -87,29 +85,29 @@ public class BoardGenerator : MonoBehaviour {
         int cx = x;
         int cy = y;
 
-        // initialize numberok with the numbers for the grid
-        Int32[] numberok = new Int32[(int)boardDimensions.y];
+        // initialize the numbers for the grid
+        Int32[] numbers = new Int32[(int)boardDimensions.y];
         for (int i = 0; i < boardDimensions.y; i++) {
-            numberok[i] = i + 1;
+            numbers[i] = i + 1;
         }
 
         // Shuffle
         System.Random r = new System.Random(seed);
         Int32 temp = 0;
         Int32 rand = 0;
-        for(int p = numberok.Length - 1; p > 0; p--) {
+        for(int p = numbers.Length - 1; p > 0; p--) {
             rand = r.Next(p);
-            temp = numberok[rand];
-            numberok[rand] = numberok[p];
-            numberok[p] = temp;
+            temp = numbers[rand];
+            numbers[rand] = numbers[p];
+            numbers[p] = temp;
         }
 
-        for (int i = 0; i < numberok.Length; i++) {
+        for (int i = 0; i < numbers.Length; i++) {
             
-            if (LegalMove(x, y, numberok[i], array)) {
+            if (LegalMove(x, y, numbers[i], array)) {
 
                 // If legal then assign it to the array
-                array [x, y] = numberok[i];
+                array [x, y] = numbers[i];
 
                 // If last cell, go to the first cel of the next row
                 if (x == boardDimensions.y - 1) {
@@ -152,12 +150,9 @@ public class BoardGenerator : MonoBehaviour {
             }
         }
 
-        int startX = 0;
-        int startY = 0;
-
         // Check if it's in the sub-boards
-        startY = ((int)(y / (int)subBoardDimensions.x)) * (int)subBoardDimensions.x;
-        startX = ((int)(x / (int)subBoardDimensions.y)) * (int)subBoardDimensions.y;
+        int startY = (y / (int)subBoardDimensions.x) * (int)subBoardDimensions.x;
+        int startX = (x / (int)subBoardDimensions.y) * (int)subBoardDimensions.y;
 
         // Check assets within the sub-board
         for (int i = startX; i < startX + (int)subBoardDimensions.y; i++) {
@@ -178,19 +173,19 @@ public class BoardGenerator : MonoBehaviour {
         // left, p is 1, so no requested hole is skipped if holes do not exceed the cell count.
         double numbersLeft = (int)boardDimensions.y * (int) boardDimensions.x;
 
-        double pVariable = (double) holes;
+        double holesLeft = holes;
 
         System.Random r = new System.Random(seed);
 
         for (int i = 0; i < boardDimensions.y; i++) {
             for (int j = 0; j < boardDimensions.x; j++) {
                 // Save probability as "p"
-                double p = pVariable / numbersLeft;
+                double p = holesLeft / numbersLeft;
 
                 // Asign p to the value
                 if (r.NextDouble() <= p) {
                     array[i, j] = 0;
-                    pVariable--;
+                    holesLeft--;
                 }
 
                 numbersLeft--;
