@@ -16,7 +16,7 @@ public class Game : MonoBehaviour {
 	private SelectableElement[] selectable_elements;
 	private bool countTime;
 	private int timeFactor;
-	private float startTime;
+	private float currentTime;
 	private Board board;
 
 	void Awake () {
@@ -49,8 +49,8 @@ public class Game : MonoBehaviour {
 	IEnumerator StartGameplay () {
 		// Free play counts up from zero, and time trial counts down from the level time.
 		timeFactor = GameData.Instance.gameMode == GameMode.free ? 1 : -1;
-		startTime = GameData.Instance.gameMode == GameMode.free ? 0 : GameData.Instance.LevelTime ();
-		timer.text = Functions.Timer (startTime);
+		currentTime = GameData.Instance.gameMode == GameMode.free ? 0 : GameData.Instance.LevelTime ();
+		timer.text = Functions.Timer (currentTime);
 
 		// Time starts counting only after the fade-in, so the fade is not charged to the player.
 		yield return StartCoroutine (Fade.Instance.FadeIn ());
@@ -100,25 +100,25 @@ public class Game : MonoBehaviour {
 		countTime = false;
 		bool win = false;
 		float time = 0;
-		// In free play startTime already holds elapsed time. In time trial, elapsed time is the
+		// In free play currentTime already holds elapsed time. In time trial, elapsed time is the
 		// level time minus the time left. For example, a 300 s level with 80 s left gives 220. A
 		// win requires time to remain.
 		if (GameData.Instance.gameMode == GameMode.free) {
 			win = true;
-			time = startTime;
+			time = currentTime;
 		} else if (GameData.Instance.gameMode == GameMode.time_trial) {
-			win = startTime > 0;
-			time = GameData.Instance.LevelTime () - startTime;
+			win = currentTime > 0;
+			time = GameData.Instance.LevelTime () - currentTime;
 		}
 		end_window.ShowWindow (win, time);
 	}
 
 	void Update () {
 		if (countTime) {
-			startTime += Time.deltaTime * timeFactor;
-			timer.text = Functions.Timer (startTime);
+			currentTime += Time.deltaTime * timeFactor;
+			timer.text = Functions.Timer (currentTime);
 			// Clearing countTime makes this loss fire only once when the countdown reaches zero.
-			if (startTime <= 0 && GameData.Instance.gameMode == GameMode.time_trial) {
+			if (currentTime <= 0 && GameData.Instance.gameMode == GameMode.time_trial) {
 				countTime = false;
 				AudioManager.Instance.LoseSound ();
 				end_window.ShowWindow (false, 0);
