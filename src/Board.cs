@@ -132,11 +132,11 @@ public class Board : MonoBehaviour
         {
             List<SelectableElements> column = new List<SelectableElements>();
             
-            //if the dimension is easy
+            //if the board is small
             if(GameData.Instance.boardSize == BoardSize.small)
             {
                 
-                //easy boards are two sub-boards wide, so we alternate between the left and right sub-boards
+                //small boards are two sub-boards wide, so we alternate between the left and right sub-boards
                 for(int i = 0; i < subBoards.Length; i++)
                 {
                     if(j < GameData.Instance.subBoardDimensions.x && i % 2 == 0)
@@ -185,7 +185,7 @@ public class Board : MonoBehaviour
             int start = 0;
             if(GameData.Instance.boardSize == BoardSize.small)
             {
-                // Easy rows come in pairs that share sub-boards: rows 2 and 3 both start at
+                // Small-board rows come in pairs that share sub-boards: rows 2 and 3 both start at
                 // sub-board 2.
                 start = j % 2 == 0 ? j : j - 1;
             }

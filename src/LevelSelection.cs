@@ -21,7 +21,7 @@ public class LevelSelection : MonoBehaviour
     /// </summary>
     public void SelectGameDifficulty()
     {
-        GameData.Instance.gameType = (GameType)(int)GameData.Instance.gameDifficulty;
+        GameData.Instance.gameType = (GameType)GameData.Instance.gameDifficulty;
 
         OpenPanel(levels);
     }
